@@ -182,19 +182,19 @@ namespace LANRERO_TORDELIN
         }
 
         /// <summary>
-        /// Returns the hardware ID from GetDeviceID. The host name comes from DeviceID.
+        /// Returns the network host name. The hardware ID comes from DeviceID.
         /// </summary>
         public static string DeviceName()
         {
-            return GetDeviceID();
+            return System.Net.Dns.GetHostName();
         }
 
         /// <summary>
-        /// Returns the network host name.
+        /// Returns the hardware ID from GetDeviceID.
         /// </summary>
         public static string DeviceID()
         {
-            return System.Net.Dns.GetHostName();
+            return GetDeviceID();
         }
 
         #endregion

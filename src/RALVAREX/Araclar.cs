@@ -5,10 +5,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.Reflection;
 using System.IO;
-using RALVAREX;
-using RALVAREX.Kullanici;
+using LANRERO_TORDELIN;
+using LANRERO_TORDELIN.Kullanici;
 
-namespace RALVAREX
+namespace LANRERO_TORDELIN
 {
     public static class clsTools
     {
@@ -21,9 +21,9 @@ namespace RALVAREX
         {
             get
             {
-                // CodeBase holds the full path of the executing assembly. GetDirectoryName drops
-                // the file name and keeps the folder.
-                return System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+                // CodeBase is a file URI of the executing assembly; LocalPath turns it into a path
+                // and GetDirectoryName drops the file name and keeps the folder.
+                return System.IO.Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
             }
         }
 
@@ -103,7 +103,7 @@ namespace RALVAREX
         /// One column per public property of T, with nullable types unwrapped. Null values are
         /// stored as DBNull. An empty list gives columns and no rows.
         /// </summary>
-        public static DataTable ToDataTable<T>(IList<T> data)
+        public static DataTable ToDataTable<T>(this IList<T> data)
         {
             PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(typeof(T));
             DataTable table = new DataTable();
@@ -158,7 +158,7 @@ namespace RALVAREX
         /// Returns 0 when nothing is bound or the grid is empty, which looks the same as a stored
         /// 0.
         /// </summary>
-        public static int Veri_Getir_Int(DataGrid grid, int ID_Kolon)
+        public static int Veri_Getir_Int(this DataGrid grid, int ID_Kolon)
         {
             int ID = 0;
             if (grid.DataSource != null)
@@ -177,7 +177,7 @@ namespace RALVAREX
                     ID = grid[siraNo, ID_Kolon]._ToIntegerR();
             return ID;
         }
-        public static string Veri_Getir_String(DataGrid grid, int ID_Kolon)
+        public static string Veri_Getir_String(this DataGrid grid, int ID_Kolon)
         {
             string ID = string.Empty;
             if (grid.DataSource != null)

@@ -1,8 +1,5 @@
 using Intermec.DataCollection;
-using LANRERO_TORDELIN.Entegrasyon.Yardimcilar;
 using LANRERO_TORDELIN.Ekranlar.TeslimatIslemi.Model;
-using LANRERO_TORDELIN.Entegrasyon.ERP;
-using LANRERO_TORDELIN.Entegrasyon.MYSQL_Sunucusu;
 using LANRERO_TORDELIN.OrtakClasslar;
 using System;
 using System.ComponentModel;

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using LANRERO_TORDELIN.Ekranlar.TeslimatIslemi.Model;
-using LANRERO_TORDELIN.Ekranlar.TeslimatIslemi.Class;
+using LANRERO_TORDELIN.OrtakClasslar;
 
 namespace LANRERO_TORDELIN.Ekranlar.TeslimatIslemi
 {

@@ -3,11 +3,11 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using RALVAREX.OrtakClasslar;
+using LANRERO_TORDELIN.OrtakClasslar;
 using Intermec.DataCollection;
-using RALVAREX.Kullanici;
+using LANRERO_TORDELIN.Kullanici;
 
-namespace RALVAREX.Ekranlar.SayimIslemi
+namespace LANRERO_TORDELIN.Ekranlar.SayimIslemi
 {
     /// <summary>
     /// Lot lookup screen for count _SayimID. A lot comes from the barcode reader or from the text

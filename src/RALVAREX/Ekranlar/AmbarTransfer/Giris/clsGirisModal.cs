@@ -1,4 +1,4 @@
-namespace RALVAREX.Ekranlar.AmbarTransfer.Giris
+namespace LANRERO_TORDELIN.Ekranlar.AmbarTransfer.Giris
 {
     /// <summary>
     /// One transfer-receipt line; quantity is an int, so fractional amounts cannot be held.

@@ -6,12 +6,11 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using Intermec.DataCollection;
-using Microsoft.WindowsCE.Forms;
-using RALVAREX.OrtakClasslar;
-using RALVAREX.Ekranlar.AmbarTransfer.Cikis;
-using RALVAREX.Ekranlar.AmbarTransfer.Cikis.Model;
+using LANRERO_TORDELIN.OrtakClasslar;
+using LANRERO_TORDELIN.Ekranlar.AmbarTransfer.Cikis;
+using LANRERO_TORDELIN.Ekranlar.AmbarTransfer.Cikis.Model;
 
-namespace RALVAREX.Ekranlar.AmbarTransfer.Giris {
+namespace LANRERO_TORDELIN.Ekranlar.AmbarTransfer.Giris {
 	public class frmTransferKabul : Form {
 		private System.Windows.Forms.MainMenu mainMenu1;
 		private System.Windows.Forms.MenuItem mnKaydet;

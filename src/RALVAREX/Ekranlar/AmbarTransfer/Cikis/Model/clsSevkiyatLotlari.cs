@@ -1,6 +1,6 @@
-using RALVAREX;
+using LANRERO_TORDELIN;
 
-namespace RALVAREX.Ekranlar.AmbarTransfer.Cikis.Model
+namespace LANRERO_TORDELIN.Ekranlar.AmbarTransfer.Cikis.Model
 {
     /// <summary>
     /// One lot line of a shipment. If a list of these goes through clsTools.ToDataTable, the
