@@ -17,15 +17,6 @@ namespace LANRERO_TORDELIN.Tests
             sunucu.Hazirla();
         }
 
-        static Action<Form> LotEkle(string lotNo)
-        {
-            return f =>
-            {
-                Ekran.Yaz(f, "txtLotNo", lotNo);
-                Ekran.Tikla(f, "btnAra");
-            };
-        }
-
         static int Gonder(params string[] lotlar)
         {
             int fisID;
@@ -43,7 +34,7 @@ namespace LANRERO_TORDELIN.Tests
                 f =>
                 {
                     Ekran.Kontrol<ComboBox>(f, "cmbAmbar").SelectedValue = 2;
-                    LotEkle("LOT-C1")(f);
+                    Ekran.LotAra("LOT-C1")(f);
                 },
                 f =>
                 {
@@ -51,7 +42,7 @@ namespace LANRERO_TORDELIN.Tests
                     Assert.Contains("SIP-C / 1", Ekran.Metin(f, "lblBilgi"));
                     Ekran.Menu(f, "EKLE");
                 },
-                LotEkle("LOT-C2"),
+                Ekran.LotAra("LOT-C2"),
                 f => Ekran.Menu(f, "EKLE"),
                 f =>
                 {
@@ -79,19 +70,19 @@ namespace LANRERO_TORDELIN.Tests
             Sunucu.Lot("LOT-C0", 4);
             Sunucu.Lot("LOT-C0", -4);
             Ekran.Ac(new frmCikisIslemleri(),
-                LotEkle("LOT-C3"),
+                Ekran.LotAra("LOT-C3"),
                 Ekran.Mesaj("Ambar Seçimi Yapmadınız"),
                 f =>
                 {
                     Ekran.Kontrol<ComboBox>(f, "cmbAmbar").SelectedValue = 2;
-                    LotEkle("YOK-LOT")(f);
+                    Ekran.LotAra("YOK-LOT")(f);
                 },
                 Ekran.Mesaj("sistemde bulunmamaktadır"),
-                LotEkle("LOT-C0"),
+                Ekran.LotAra("LOT-C0"),
                 Ekran.Mesaj("stokta bulunmamaktadır"),
-                LotEkle("LOT-C3"),
+                Ekran.LotAra("LOT-C3"),
                 f => Ekran.Menu(f, "EKLE"),
-                LotEkle("LOT-C3"),
+                Ekran.LotAra("LOT-C3"),
                 Ekran.Mesaj("sevkiyat listesinde bulunmaktadır"),
                 f => Ekran.Menu(f, "KAPAT"),
                 Ekran.Mesaj("iptal edilecektir", "EVET"));
@@ -108,10 +99,10 @@ namespace LANRERO_TORDELIN.Tests
                 f =>
                 {
                     Ekran.Kontrol<ComboBox>(f, "cmbAmbar").SelectedValue = 2;
-                    LotEkle("LOT-D1")(f);
+                    Ekran.LotAra("LOT-D1")(f);
                 },
                 f => Ekran.Menu(f, "EKLE"),
-                LotEkle("LOT-D2"),
+                Ekran.LotAra("LOT-D2"),
                 f => Ekran.Menu(f, "EKLE"),
                 f =>
                 {
@@ -148,14 +139,14 @@ namespace LANRERO_TORDELIN.Tests
             int fisID = Gonder("LOT-G1", "LOT-G2");
             Sunucu.Kullanici(2);
             Ekran.Ac(new frmGelenTransferler(),
-                LotEkle("LOT-G2"),
+                Ekran.LotAra("LOT-G2"),
                 k =>
                 {
                     Assert.IsType<frmTransferKabul>(k);
                     Assert.Equal("2 / 2", Ekran.Metin(k, "lblAdetKontrol"));
-                    LotEkle("LOT-G1")(k);
+                    Ekran.LotAra("LOT-G1")(k);
                     Assert.Equal("2 / 1", Ekran.Metin(k, "lblAdetKontrol"));
-                    LotEkle("LOT-G2")(k);
+                    Ekran.LotAra("LOT-G2")(k);
                 },
                 Ekran.Mesaj("stoğa atılacaktır", "EVET"),
                 Ekran.Mesaj("TRANSFER KAYDINIZ"),
@@ -194,14 +185,14 @@ namespace LANRERO_TORDELIN.Tests
                 k =>
                 {
                     Assert.Equal("1 / 1", Ekran.Metin(k, "lblAdetKontrol"));
-                    LotEkle("LOT-G5")(k);
+                    Ekran.LotAra("LOT-G5")(k);
                 },
                 Ekran.Mesaj("eklemek ister misiniz", "EVET"),
                 Ekran.Mesaj("transfer kabulü onaylanmıştır"),
                 k =>
                 {
                     Assert.Equal("2 / 1", Ekran.Metin(k, "lblAdetKontrol"));
-                    LotEkle("LOT-G3")(k);
+                    Ekran.LotAra("LOT-G3")(k);
                 },
                 Ekran.Mesaj("stoğa atılacaktır", "EVET"),
                 Ekran.Mesaj("TRANSFER KAYDINIZ"),

@@ -109,6 +109,18 @@ namespace LANRERO_TORDELIN.Tests
         }
 
         /// <summary>
+        /// A step that types the lot into the screen's lot box and presses ARA.
+        /// </summary>
+        public static Action<Form> LotAra(string lotNo)
+        {
+            return f =>
+            {
+                Yaz(f, "txtLotNo", lotNo);
+                Tikla(f, "btnAra");
+            };
+        }
+
+        /// <summary>
         /// A step that expects a message box holding the text and answers it with the menu item.
         /// </summary>
         public static Action<Form> Mesaj(string beklenen, string cevap = "TAMAM")

@@ -16,11 +16,7 @@ namespace LANRERO_TORDELIN.Tests
             int sayimID = Sunucu.Yaz("INSERT INTO LANRERO_{0}_SAYIM_B (AMBAR_ID, TARIH, AKTIF) VALUES (1, GETDATE(), 1); SELECT SCOPE_IDENTITY()");
             Sunucu.Yaz("INSERT INTO LANRERO_{0}_SAYIM_S (SAYIM_ID, ITEM_ID, LOT_NO) VALUES (@ID, 1, 'LOT-S1')", new { ID = sayimID });
             Ekran.Ac(new frmSayimIslemi(sayimID),
-                f =>
-                {
-                    Ekran.Yaz(f, "txtLotNo", "LOT-S1");
-                    Ekran.Tikla(f, "btnAra");
-                },
+                Ekran.LotAra("LOT-S1"),
                 s =>
                 {
                     Assert.IsType<frmSayilan>(s);
@@ -29,17 +25,12 @@ namespace LANRERO_TORDELIN.Tests
                     Ekran.Menu(s, "KAYDET");
                 },
                 Ekran.Mesaj("kaydedilmiştir"),
-                f =>
-                {
-                    Ekran.Yaz(f, "txtLotNo", "LOT-YOK");
-                    Ekran.Tikla(f, "btnAra");
-                },
+                Ekran.LotAra("LOT-YOK"),
                 Ekran.Mesaj("sayım listesinde bulunmadı"),
                 f =>
                 {
                     Sunucu.Yaz("UPDATE LANRERO_{0}_SAYIM_B SET AKTIF = 0 WHERE ID = @ID", new { ID = sayimID });
-                    Ekran.Yaz(f, "txtLotNo", "LOT-S1");
-                    Ekran.Tikla(f, "btnAra");
+                    Ekran.LotAra("LOT-S1")(f);
                 },
                 Ekran.Mesaj("Sayım kapatılmış"));
             Assert.Equal(7, Sunucu.Yaz("SELECT SAYILAN_MIKTAR FROM LANRERO_{0}_SAYIM_S WHERE SAYIM_ID = @ID", new { ID = sayimID }));

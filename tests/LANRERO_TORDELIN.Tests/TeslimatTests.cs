@@ -45,15 +45,6 @@ namespace LANRERO_TORDELIN.Tests
             };
         }
 
-        static Action<Form> LotEkle(string lotNo)
-        {
-            return f =>
-            {
-                Ekran.Yaz(f, "txtLotNo", lotNo);
-                Ekran.Tikla(f, "btnAra");
-            };
-        }
-
         [Fact]
         public void TeslimatLotlariylaKaydedilipListedenDuser()
         {
@@ -61,7 +52,7 @@ namespace LANRERO_TORDELIN.Tests
             Sunucu.Lot("LOT-T1", 8, 1, "SIP-TES-1", 10);
             Ekran.Ac(new frmTeslimatListesi(),
                 Basla(id),
-                LotEkle("LOT-T1"),
+                Ekran.LotAra("LOT-T1"),
                 u =>
                 {
                     Assert.IsType<frmUrunBilgisi>(u);
@@ -96,19 +87,19 @@ namespace LANRERO_TORDELIN.Tests
             Sunucu.Lot("LOT-R3", 2, 1, "SIP-X", 5);
             Ekran.Ac(new frmTeslimatListesi(),
                 Basla(id),
-                LotEkle("YOK"),
+                Ekran.LotAra("YOK"),
                 Ekran.Mesaj("sistemde bulunmamaktadır"),
-                LotEkle("LOT-R0"),
+                Ekran.LotAra("LOT-R0"),
                 Ekran.Mesaj("depoda bitmiştir"),
-                LotEkle("LOT-R2"),
+                Ekran.LotAra("LOT-R2"),
                 Ekran.Mesaj("ürünü teslimat listesinde bulunmamaktadır"),
-                LotEkle("LOT-R3"),
+                Ekran.LotAra("LOT-R3"),
                 Ekran.Mesaj("teslimat için oluşturulan bir ürün değildir"),
-                LotEkle("LOT-R1"),
+                Ekran.LotAra("LOT-R1"),
                 u => Ekran.Menu(u, "TAMAM"),
-                LotEkle("LOT-R1"),
+                Ekran.LotAra("LOT-R1"),
                 Ekran.Mesaj("sevkiyata eklenmiştir"),
-                LotEkle("LOT-R4"),
+                Ekran.LotAra("LOT-R4"),
                 u =>
                 {
                     Ekran.Yaz(u, "txtMiktar", "9");
