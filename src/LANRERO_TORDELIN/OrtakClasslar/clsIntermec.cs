@@ -17,7 +17,6 @@ namespace LANRERO_TORDELIN.OrtakClasslar
 
         public void barkodKapatici(BarcodeReader bcr)
         {
-            bcr.ThreadedRead(false);
             bcr.Dispose();
         }
     }
