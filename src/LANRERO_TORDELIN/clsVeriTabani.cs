@@ -38,8 +38,8 @@ namespace LANRERO_TORDELIN
             if (File.Exists(clsTools.Path + "\\data\\LANRERO.sdf"))
                 File.Delete(clsTools.Path + "\\data\\LANRERO.sdf");
 
-			var _engine = new SqlCeEngine(clsTools.MyConnect);
-			_engine.CreateDatabase();
+			using (var _engine = new SqlCeEngine(clsTools.MyConnect))
+				_engine.CreateDatabase();
 
 			return TablolariOlustur();
 		}

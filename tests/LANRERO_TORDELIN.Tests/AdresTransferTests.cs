@@ -50,6 +50,10 @@ namespace LANRERO_TORDELIN.Tests
         {
             Sunucu.Lot("LOT-A0", 4);
             Sunucu.Lot("LOT-A0", -4);
+            Sunucu.Lot("LOT-A3", 5);
+            Sunucu.Lot("LOT-A4", 5);
+            Sunucu.Yaz("INSERT INTO ADRESLER (KODU, AÇIKLAMASI) VALUES ('C-03', 'RAF C 03'); INSERT INTO LANRERO_{0}_ADRES_SATIRLARI (ADRESID, MIKTAR, ITEM_ID, BIRIM_ID, AMBAR_ID, G_C, TIP, CARPAN_1, CARPAN_2, LOT_NO) " +
+                "SELECT BOLUM_ID, 5, 1, 1, 1, 0, 1, 1, 1, 'LOT-A4' FROM ADRESLER WHERE KODU = 'C-03'");
             Ekran.Ac(new frmAdreslerarasiTransfer(),
                 f =>
                 {
@@ -59,8 +63,28 @@ namespace LANRERO_TORDELIN.Tests
                     Ekran.Yaz(f, "txtLotBarkod", "LOT-A0");
                     Ekran.Tikla(f, "btnLotAra");
                     Assert.Equal("LOT NUMARASI\r\nSTOKTA BULUNAMADI", Ekran.Metin(f, "lblBilgi"));
-                    Ekran.Menu(f, "KAPAT");
-                });
+                    Ekran.Yaz(f, "txtLotBarkod", "LOT-A4");
+                    Ekran.Tikla(f, "btnLotAra");
+                    Assert.Equal("RAF C 03", Ekran.Metin(f, "lblCikilanAdres"));
+                    Ekran.Menu(f, "KAYDET");
+                },
+                Ekran.Mesaj("okutulmadan kayıt yapılamaz"),
+                f =>
+                {
+                    Ekran.Yaz(f, "txtGirisAdres", "YOK");
+                    Ekran.Tikla(f, "btnAdresBarkoduAra");
+                    Assert.Equal("ADRES\r\nSİSTEMDE BULUNAMADI", Ekran.Metin(f, "lblBilgi"));
+                    // In stock but on no address, after a lot that was on one.
+                    Ekran.Yaz(f, "txtLotBarkod", "LOT-A3");
+                    Ekran.Tikla(f, "btnLotAra");
+                    Assert.Equal("LOT NUMARASI\r\nADRESTE BULUNAMADI", Ekran.Metin(f, "lblBilgi"));
+                    Ekran.Yaz(f, "txtGirisAdres", "C-03");
+                    Ekran.Tikla(f, "btnAdresBarkoduAra");
+                    Ekran.Menu(f, "KAYDET");
+                },
+                Ekran.Mesaj("okutulmadan kayıt yapılamaz"),
+                f => Ekran.Menu(f, "KAPAT"));
+            Assert.Equal(0, Sunucu.Yaz("SELECT COUNT(*) FROM LANRERO_{0}_ADRES_SATIRLARI WHERE TIP = -2 AND LOT_NO <> 'LOT-A1'"));
         }
     }
 }

@@ -166,6 +166,9 @@ namespace LANRERO_TORDELIN.Tests
             Sunucu.Lot("LOT-G3", 2);
             Sunucu.Lot("LOT-G4", 3);
             Sunucu.Lot("LOT-G5", 5);
+            // The sending depot tracks addresses, and LOT-G5 lies on two of them.
+            Sunucu.Yaz("UPDATE LANRERO_AMBARLAR SET ADRESLEMELI_TAKIP = 1 WHERE ID = 1; INSERT INTO LANRERO_{0}_ADRES_SATIRLARI (ADRESID, MIKTAR, ITEM_ID, BIRIM_ID, AMBAR_ID, G_C, TIP, CARPAN_1, CARPAN_2, LOT_NO) " +
+                "VALUES (101, 3, 1, 1, 1, 0, 1, 1, 1, 'LOT-G5'); INSERT INTO LANRERO_{0}_ADRES_SATIRLARI (ADRESID, MIKTAR, ITEM_ID, BIRIM_ID, AMBAR_ID, G_C, TIP, CARPAN_1, CARPAN_2, LOT_NO) VALUES (102, 2, 1, 1, 1, 0, 1, 1, 1, 'LOT-G5')");
             int fisID = Gonder("LOT-G3", "LOT-G4");
             Sunucu.Kullanici(2);
             Ekran.Ac(new frmGelenTransferler(),
@@ -202,6 +205,7 @@ namespace LANRERO_TORDELIN.Tests
             Assert.Equal(3, Sunucu.Stok("LOT-G4", 1));
             Assert.Equal(5, Sunucu.Stok("LOT-G5", 2));
             Assert.Equal(0, Sunucu.Stok("LOT-G5", 1));
+            Assert.Empty(Sunucu.Oku("SELECT ADRESID FROM LANRERO_{0}_ADRES_SATIRLARI WHERE LOT_NO = 'LOT-G5' GROUP BY ADRESID HAVING SUM(CASE G_C WHEN 0 THEN MIKTAR ELSE -MIKTAR END) <> 0").Rows);
         }
     }
 }

@@ -57,6 +57,8 @@ namespace LANRERO_TORDELIN.AdreslerarasiSevkiyat
         }
         void LotGetir(string p)
         {
+            // Every lookup starts from a clean holder, so no value of an earlier lot is left behind.
+            Temizle();
             var v = Ekranlar.AmbarTransfer.Cikis.clsAmbarTransferCikis.Instance.LotBilgisiGetir(p);
             // A lot missing from the system or with zero stock stops here and leaves the step at
             // 0, so the next scan is still read as a lot.
@@ -69,8 +71,8 @@ namespace LANRERO_TORDELIN.AdreslerarasiSevkiyat
             // query.
             cls.carpan_1 = 1; cls.carpan_2 = 1;
             // The query sums entries minus exits per address for this lot and keeps only addresses
-            // with a positive balance. If several rows come back the last one wins, and if none
-            // do, the source fields keep their earlier values.
+            // with a positive balance. If several rows come back the last one wins; if none do, the
+            // lot stops after the loop like the two cases above.
             foreach (DataRow item in MyConnect.Instance.ExecuteReader(clsTools.YouConnect, String.Format("SELECT ADRESID, AD.KODU, AD.AÇIKLAMASI, SUM(CASE G_C WHEN 0 THEN FB.MIKTAR*(CARPAN_2/CARPAN_1) ELSE FB.MIKTAR*(CARPAN_2/CARPAN_1) * -1 END) FROM LANRERO_{0}_ADRES_SATIRLARI AS FB with(nolock) LEFT OUTER JOIN LANRERO_{0}_MALZEME_BIRIMI AS MB with(nolock) ON FB.BIRIM_ID = MB.ID LEFT OUTER JOIN LANRERO_{0}_FSATIR AS FSS1 with(nolock) ON FB.FSATIR_ID=FSS1.ID LEFT OUTER JOIN ADRESLER AS AD ON AD.BOLUM_ID = ADRESID WHERE FB.AMBAR_ID = {1} AND FB.ITEM_ID = {2} AND FB.DURUM = 0 AND FB.LOT_NO = '{3}' GROUP BY ADRESID, AD.KODU, AD.AÇIKLAMASI HAVING SUM(CASE G_C WHEN 0 THEN FB.MIKTAR*(CARPAN_2/CARPAN_1) ELSE FB.MIKTAR*(CARPAN_2/CARPAN_1) * -1 END)> 0", clsTools.User.firmaBilgileri.FirmaKodu, clsTools.User.ambarBilgileri.DEPO_ID, v.UrunID, v.LotNo._ToString().Replace("'", "''"))).Rows)
             {
                 cls.CikisAdresId = item[0]._ToIntegerR();
@@ -83,6 +85,7 @@ namespace LANRERO_TORDELIN.AdreslerarasiSevkiyat
                 cls.Miktar = item[3]._ToDoubleR();
                 cls.UrunAd = v.Aciklamasi;
             }
+            if (cls.CikisAdresId == 0) { lblBilgi.Tag = 0; lblBilgi.Text = "LOT NUMARASI\r\nADRESTE BULUNAMADI"; lblBilgi.ForeColor = Color.Red; return; }
             // N0 shows the quantity with no decimals, e.g. 1250.0 as "1,250" under the current
             // culture.
             lblMiktar.Text = String.Format("{0}\r\n{1}\r\nADRES MİKTARI\r\n{2}", v.Kodu, v.Aciklamasi, cls.Miktar.ToString("N0"));
@@ -96,7 +99,8 @@ namespace LANRERO_TORDELIN.AdreslerarasiSevkiyat
         void AdresGetir(string p)
         {
             DataTable dt = clsAdreslerarasiTransferData.Instance.AdresVarMi_(p);
-            // Only the first row is used as the target address.
+            // An unknown code is refused; otherwise only the first row is used as the target address.
+            if (dt.Rows.Count == 0) { lblBilgi.Text = "ADRES\r\nSİSTEMDE BULUNAMADI"; lblBilgi.ForeColor = Color.Red; return; }
             cls.GirisAdresId = dt.Rows[0][0]._ToIntegerR();
             cls.GirisAdresKisa = dt.Rows[0][1]._ToString();
             cls.GirisAdresUzun = dt.Rows[0][2]._ToString();
@@ -121,10 +125,16 @@ namespace LANRERO_TORDELIN.AdreslerarasiSevkiyat
         }
         /// <summary>
         /// Writes the exit at the source (G_C true) and then the entry at the target (G_C false)
-        /// for the same lot and quantity. Returns false if either write fails.
+        /// for the same lot and quantity. Returns false, writing nothing, until both addresses are
+        /// read, and false if either write fails.
         /// </summary>
         bool DByeKaydet()
         {
+            if (cls.CikisAdresId == 0 || cls.GirisAdresId == 0)
+            {
+                new frmMessagaBox(frmMessagaBox.gelisTipi.Uyari, "Lot ve giriş adresi okutulmadan kayıt yapılamaz.").ShowDialog();
+                return false;
+            }
             int id = clsAdreslerarasiTransferData.Instance.SevkiyatKaydet(new clsSevkiyatvol2
             {
                 ADRESID = cls.CikisAdresId,

@@ -67,7 +67,7 @@ namespace LANRERO_TORDELIN.Ekranlar.TeslimatIslemi
                     // When TeslimatKontrol returns false, the delivery is reported as already
                     // loaded. Indices 0 to 6 below must match the table's column order.
                     if (clsTeslimatIslemleri.Instance.TeslimatKontrol(clsTools.Veri_Getir_Int(dataGrid1, 0)))
-                        new frmTeslimatIslemleri(new clsTeslimatB()
+                        using (var frm = new frmTeslimatIslemleri(new clsTeslimatB()
                         {
                             ID = clsTools.Veri_Getir_Int(dataGrid1, 0),
                             CariID = clsTools.Veri_Getir_Int(dataGrid1, 1),
@@ -76,9 +76,9 @@ namespace LANRERO_TORDELIN.Ekranlar.TeslimatIslemi
                             CariKodu = clsTools.Veri_Getir_String(dataGrid1, 4),
                             Cari = clsTools.Veri_Getir_String(dataGrid1, 5),
                             TekrarYukle = (clsTools.Veri_Getir_Int(dataGrid1, 6))
-                        }).ShowDialog();
+                        })) frm.ShowDialog();
                   else
-                        new frmMessagaBox(frmMessagaBox.gelisTipi.Uyari, "Bu teslimat yüklenmiştir.\nEkran yenileniyor.").ShowDialog();
+                        using (var frm = new frmMessagaBox(frmMessagaBox.gelisTipi.Uyari, "Bu teslimat yüklenmiştir.\nEkran yenileniyor.")) frm.ShowDialog();
 
                     // ShowDialog blocks, so in both branches the list reloads only after the
                     // dialog or warning closes.

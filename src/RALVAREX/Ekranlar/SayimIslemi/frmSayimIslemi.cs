@@ -177,7 +177,9 @@ namespace LANRERO_TORDELIN.Ekranlar.SayimIslemi
             {
                 new frmMessagaBox(frmMessagaBox.gelisTipi.Uyari,
                     "Sayım kapatılmış veya bağlantınız kopmuştur.\nİşleme devam edemezsiniz.").ShowDialog();
+                // The reader stays released: the screen is closing.
                 Close();
+                return;
             }
             BarkodReferanslari();
         }

@@ -146,8 +146,8 @@ namespace LANRERO_TORDELIN.Ekranlar.AmbarTransfer.Giris {
 							new KomutArgumanlari_() { Parametre = sevkiyatLoti.LotNo, ParametreAdi = "@LOT_NO" }).Rows) {
 
 							// One outgoing address row (G_C = 1, TIP = 51) is written per address
-							// whose signed balance for this lot is above zero, each for the full
-							// lot quantity with multipliers 1 and 1.
+							// whose signed balance for this lot is above zero, each for that
+							// address's balance with multipliers 1 and 1.
 							MyConnect.Instance.ExecuteScalar_Int(clsTools.YouConnect, string.Format("insert into LANRERO_{0}_ADRES_SATIRLARI" +
 							"(ADRESID, KISA_ACIKLAMA , UZUN_ACIKLAMA, MIKTAR, ITEM_ID, BIRIM_ID, AMBAR_ID, G_C, TIP, CARPAN_1, CARPAN_2, PERSONEL, TARIH, FSATIR_ID, SIPARIS_SID, LOT_ID, LOT_NO,TALEP_ID,SAYIM_ID) " +
 							"VALUES (@ADRESID, @KISA_ACIKLAMA, @UZUN_ACIKLAMA, @MIKTAR, @ITEM_ID, @BIRIM_ID, @AMBAR_ID, 1, 51, @CARPAN_1, @CARPAN_2, NULL, GETDATE(), @FSATIR_ID, 0, @LOT_ID, @LOT_NO, 0, 0)", clsTools.User.firmaBilgileri.FirmaKodu),
@@ -155,7 +155,7 @@ namespace LANRERO_TORDELIN.Ekranlar.AmbarTransfer.Giris {
 							new KomutArgumanlari_() { Parametre = dr[0]._ToIntegerR(), ParametreAdi = "@ADRESID" },
 							new KomutArgumanlari_() { Parametre = dr[1]._ToString(), ParametreAdi = "@KISA_ACIKLAMA" },
 							new KomutArgumanlari_() { Parametre = dr[2]._ToString(), ParametreAdi = "@UZUN_ACIKLAMA" },
-							new KomutArgumanlari_() { Parametre = sevkiyatLoti.Miktar, ParametreAdi = "@MIKTAR" },
+							new KomutArgumanlari_() { Parametre = dr[3]._ToDecimalR(), ParametreAdi = "@MIKTAR" },
 							new KomutArgumanlari_() { Parametre = sevkiyatLoti.UrunID, ParametreAdi = "@ITEM_ID" },
 							new KomutArgumanlari_() { Parametre = anaAmbarID, ParametreAdi = "@AMBAR_ID" },
 							new KomutArgumanlari_() { Parametre = sevkiyatLoti.AnaBirimID, ParametreAdi = "@BIRIM_ID" },
