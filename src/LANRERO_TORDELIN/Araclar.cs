@@ -41,7 +41,7 @@ namespace LANRERO_TORDELIN
         }
 
         /// <summary>
-        /// Çalıştığı cihazın adı
+        /// Şirket sunucusunun bağlantı cümleciği (PARAM tablosundaki CNN)
         /// </summary>
         private static string _YouConnect;
         public static string YouConnect { get { return _YouConnect; } set { _YouConnect = value; } }

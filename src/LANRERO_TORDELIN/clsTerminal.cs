@@ -27,7 +27,7 @@ namespace LANRERO_TORDELIN
         private static int FILE_ANY_ACCESS = 0;
         private static int FILE_DEVICE_HAL = 0x00000101;
         /// <summary>
-        /// Static initializers run in textual order, so the four fields above must stay declared
+        /// Static initializers run in textual order, so the three fields above must stay declared
         /// before this one or it reads them as 0. Result: 0x101 &lt;&lt; 16 = 0x01010000, plus 21
         /// &lt;&lt; 2 = 0x54, gives 0x01010054.
         /// </summary>

@@ -30,8 +30,8 @@ namespace LANRERO_TORDELIN
 
 		public bool DataBaseOlustur()
 		{
-			DirectoryInfo _dogu = new DirectoryInfo(clsTools.Path + "\\data");
-            if (!_dogu.Exists) _dogu.Create();
+			DirectoryInfo _klasor = new DirectoryInfo(clsTools.Path + "\\data");
+            if (!_klasor.Exists) _klasor.Create();
 
             // Deletes any existing LANRERO.sdf, so each call starts from an empty database and earlier
             // PARAM settings are lost.

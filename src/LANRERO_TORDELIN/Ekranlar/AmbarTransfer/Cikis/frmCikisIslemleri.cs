@@ -455,12 +455,11 @@ namespace LANRERO_TORDELIN.Ekranlar.AmbarTransfer.Cikis
 
         private void mnKaydet_Click(object sender, EventArgs e)
         {
-            // Despite the names, the first count is lines that have a DocumentNo and the second is
-            // lines without one. A slip must be all one kind, so a mix blocks sending. An empty
-            // list passes this check.
-            int DocumentlessOlan = _sevkiyatListesi.Count(x => x.DocumentNo != string.Empty),
-                DocumentliOlan = _sevkiyatListesi.Count(x => x.DocumentNo == string.Empty);
-            if (DocumentlessOlan > 0 && DocumentliOlan > 0)
+            // A slip must be all one kind, so a mix of lines with and without a DocumentNo blocks
+            // sending. An empty list passes this check.
+            int DocumentliOlan = _sevkiyatListesi.Count(x => x.DocumentNo != string.Empty),
+                DocumentlessOlan = _sevkiyatListesi.Count(x => x.DocumentNo == string.Empty);
+            if (DocumentliOlan > 0 && DocumentlessOlan > 0)
             {
                 new frmMessagaBox(frmMessagaBox.gelisTipi.Uyari, "Sevkiyat fişi içerisinde göndereceğiniz lotların ya hepsinin müşteri sipariş numarası olmalı yada hiç birinin.\nİşleme devam edemezsiniz.").ShowDialog();
                 return;
