@@ -29,7 +29,7 @@ namespace LANRERO_TORDELIN.Ekranlar.TeslimatIslemi
         /// </summary>
         private void VeriGetir()
         {
-            EkranTasarimi(clsTools.ToDataTable<clsTeslimatB>(clsTeslimatIslemleri.Instance.TeslimatBilgisi()));
+            EkranTasarimi(clsTools.ToDataTable(clsTeslimatIslemleri.Instance.TeslimatBilgisi()));
         }
 
         private void EkranTasarimi(DataTable _dt)
@@ -75,7 +75,7 @@ namespace LANRERO_TORDELIN.Ekranlar.TeslimatIslemi
                             Tarih = clsTools.Veri_Getir_DateTime(dataGrid1, 3),
                             CariKodu = clsTools.Veri_Getir_String(dataGrid1, 4),
                             Cari = clsTools.Veri_Getir_String(dataGrid1, 5),
-                            TekrarYukle = (clsTools.Veri_Getir_Int(dataGrid1, 6))
+                            TekrarYukle = clsTools.Veri_Getir_Int(dataGrid1, 6)
                         })) frm.ShowDialog();
                   else
                         using (var frm = new frmMessagaBox(frmMessagaBox.gelisTipi.Uyari, "Bu teslimat yüklenmiştir.\nEkran yenileniyor.")) frm.ShowDialog();

@@ -220,7 +220,7 @@ namespace LANRERO_TORDELIN.Ekranlar.AmbarTransfer.Cikis
 
         #region DEGISKENLER
         private BarcodeReader bcr;
-        private List<LANRERO_TORDELIN.Ekranlar.AmbarTransfer.Cikis.Model.clsSevkiyatLotlari> _sevkiyatListesi;
+        private List<clsSevkiyatLotlari> _sevkiyatListesi;
 
         private string _islemGUI;
 
@@ -287,7 +287,7 @@ namespace LANRERO_TORDELIN.Ekranlar.AmbarTransfer.Cikis
             cmbAmbar.DisplayMember = "DUZGUN";
             cmbAmbar.ValueMember = "ID";
             cmbAmbar.SelectedIndex = 0;
-            _sevkiyatListesi = new List<LANRERO_TORDELIN.Ekranlar.AmbarTransfer.Cikis.Model.clsSevkiyatLotlari>();
+            _sevkiyatListesi = new List<clsSevkiyatLotlari>();
             // An empty IslemGUI starts a new draft session. Otherwise the form resumes a saved
             // draft: it preselects the stored receiver and reloads its lines.
             if (clsExtension._ToString(IslemGUI) == string.Empty)
@@ -348,7 +348,7 @@ namespace LANRERO_TORDELIN.Ekranlar.AmbarTransfer.Cikis
             // this method mid-way. Every path below reaches the re-attach at the end. The early
             // return above never detached, so it skips it.
             BarkodKapatici();
-            LANRERO_TORDELIN.Ekranlar.AmbarTransfer.Cikis.Model.clsSevkiyatLotlari kayit = clsAmbarTransferCikis.Instance.LotBilgisiGetir(barkod);
+            clsSevkiyatLotlari kayit = clsAmbarTransferCikis.Instance.LotBilgisiGetir(barkod);
             // A null result or a UrunID of 0 or less means the barcode is unknown.
             if (kayit != null && kayit.UrunID > 0)
             {
@@ -384,7 +384,7 @@ namespace LANRERO_TORDELIN.Ekranlar.AmbarTransfer.Cikis
             BarkodReferanslari();
         }
 
-        private void _hafizayaAl(LANRERO_TORDELIN.Ekranlar.AmbarTransfer.Cikis.Model.clsSevkiyatLotlari lot)
+        private void _hafizayaAl(clsSevkiyatLotlari lot)
         {
             // The table name is built per firm code. ZAMAN stores only the date, not the time.
             MyConnect.Instance.ExecuteNonQuery(clsTools.YouConnect, string.Format("INSERT INTO LANRERO_{0}_DD_TRANSFER_LOG (GONDEREN, ALICI, GUI, ZAMAN, UrunID, AnaBirimID, LotNo, Miktar, DocumentNo, RowID, SatirGui) VALUES (@GONDEREN, @ALICI, @GUI, CONVERT(DATE, GETDATE()), @UrunID, @AnaBirimID, @LotNo, @Miktar, @DocumentNo, @RowID, @SatirGui)", clsTools.User.firmaBilgileri.FirmaKodu),
@@ -421,7 +421,7 @@ namespace LANRERO_TORDELIN.Ekranlar.AmbarTransfer.Cikis
             DataTable dt = MyConnect.Instance.ExecuteReader(clsTools.YouConnect, string.Format("SELECT UrunID, AnaBirimID, MZ.KODU, MZ.ACIKLAMASI, LotNo, Miktar, DocumentNo, RowID, SatirGui, MB.KODU FROM LANRERO_{0}_DD_TRANSFER_LOG AS TL WITH(NOLOCK) LEFT OUTER JOIN LANRERO_{0}_MALZEME AS MZ ON TL.UrunID = MZ.ID LEFT OUTER JOIN LANRERO_{0}_MALZEME_BIRIMI AS MB WITH(NOLOCK) ON MB.ID = TL.AnaBirimID WHERE GUI = @GUI", clsTools.User.firmaBilgileri.FirmaKodu),
                 CommandType.Text, new KomutArgumanlari_ { Parametre = IslemGUI, ParametreAdi = "@GUI" });
             foreach (DataRow dr in dt.Rows)
-                _sevkiyatListesi.Add(new LANRERO_TORDELIN.Ekranlar.AmbarTransfer.Cikis.Model.clsSevkiyatLotlari
+                _sevkiyatListesi.Add(new clsSevkiyatLotlari
                 {
                     UrunID = clsExtension._ToIntegerR(dr[0]), AnaBirimID = clsExtension._ToIntegerR(dr[1]), Kodu = clsExtension._ToString(dr[2]), Aciklamasi = clsExtension._ToString(dr[3]),
                     LotNo = clsExtension._ToString(dr[4]), Miktar= clsExtension._ToDecimalR(dr[5]), DocumentNo = clsExtension._ToString(dr[6]), RowID = clsExtension._ToIntegerR(dr[7]), Gui = clsExtension._ToString(dr[8]),

@@ -58,7 +58,7 @@ namespace LANRERO_TORDELIN.Ekranlar.AmbarTransfer.Giris {
 		private void AdetKontrol() {
 			// Shows total lines over still-unconfirmed lines, e.g. 12 lines with 3 left gives "12
 			// / 3".
-			lblAdetKontrol.Text = string.Format("{0} / {1}", liste.Count, liste.Where(x => x.Onay == false).ToList().Count);
+			lblAdetKontrol.Text = string.Format("{0} / {1}", liste.Count, liste.Count(x => x.Onay == false));
 		}
 		private void Onayla(string barkod) {
 			// A lot not on the transfer can be pulled from the sending depot; a known lot is only
@@ -105,7 +105,6 @@ namespace LANRERO_TORDELIN.Ekranlar.AmbarTransfer.Giris {
 					"(BASLIK_ID, TURU, ITEM_ID, BIRIM_ID, MIKTAR, YUKLENEN_MIKTAR, BIRIM_FIYAT, INDIRIM_TURU, INDIRIM, KDV_ORAN, KDV_TUTAR, TUTAR, MUSTERI_STOK_KODU, TESLIM_TARIHI, AMBAR_ID, SERI_LOT, SATIR_NO, REZERV_TARIHI, CARPAN1, CARPAN2, GUI_ID, SATIR_TIP, SAP_RowID, SAP_DocumentNo, SAP_FicheNoItem) " +
 					"VALUES (@BASLIK_ID, 51, @ITEM_ID, @BIRIM_ID, @MIKTAR, 0, 0, 0, 0, 0, 0, 0, '', @TESLIM_TARIHI, @AMBAR_ID, @SERI_LOT, @SATIR_NO, @REZERV_TARIHI, @CARPAN1, @CARPAN2, @GUI_ID, 0, @SAP_RowID, @SAP_DocumentNo, @SAP_FicheNoItem); " +
 					"SELECT SCOPE_IDENTITY()", clsTools.User.firmaBilgileri.FirmaKodu), System.Data.CommandType.Text, 60, arguman.ToArray());
-				arguman = null;
 
 				if (eklenenSatir > 0) {
 					// lot bilgisi kaydı yaptık
@@ -188,7 +187,7 @@ namespace LANRERO_TORDELIN.Ekranlar.AmbarTransfer.Giris {
 				}
 			} else {
 				// sevkiyat listesinde vardır
-				liste.Where(x => x.LOTNO == barkod).ToList().First().Onay = true;
+				liste.First(x => x.LOTNO == barkod).Onay = true;
 				// okutuldu ibaresi yansıtıldı
 				VeriGetir();
 			}
@@ -215,7 +214,7 @@ namespace LANRERO_TORDELIN.Ekranlar.AmbarTransfer.Giris {
 		private void VeriGetir() {
 			// The grid binds only unconfirmed lines, so confirmed lots drop off the screen while
 			// liste keeps them for counting and posting.
-			_kayitSatirlar = clsTools.ToDataTable<clsGirisModal>(liste.Where(x => x.Onay == false).ToList());
+			_kayitSatirlar = clsTools.ToDataTable(liste.Where(x => x.Onay == false).ToList());
 			dataGrid1.DataSource = _kayitSatirlar;
 			// ilk önce belirlenir style
 			dataGrid1.TableStyles.Clear();
@@ -229,11 +228,11 @@ namespace LANRERO_TORDELIN.Ekranlar.AmbarTransfer.Giris {
 			}
 			// Columns are styled by position; the first seven get headers and widths, the rest get
 			// width -1 so they stay bound but are not shown.
-			DataGridTableStyle tabloStili = new System.Windows.Forms.DataGridTableStyle();
+			DataGridTableStyle tabloStili = new DataGridTableStyle();
 			tabloStili.MappingName = _kayitSatirlar.TableName;
 			int sayac = 0;
 			foreach (DataColumn item in _kayitSatirlar.Columns) {
-				DataGridTextBoxColumn kolonStili = new System.Windows.Forms.DataGridTextBoxColumn();
+				DataGridTextBoxColumn kolonStili = new DataGridTextBoxColumn();
 				if (sayac == 0) {
 					kolonStili.HeaderText = "KODU"; kolonStili.Width = 80;
 				} else if (sayac == 1) {
